@@ -6,7 +6,7 @@ using ExamBrowser.Properties;
 
 namespace App.Collections;
 
-internal static class FHÔÀêó
+internal static class CallDispatcher
 {
 	private const BindingFlags StaticField = BindingFlags.Static | BindingFlags.NonPublic;
 
@@ -16,7 +16,7 @@ internal static class FHÔÀêó
 
 	private static readonly FieldInfo defaultInstance = typeof(Settings).GetField("defaultInstance", StaticField);
 
-	internal static object ll(int token, object instance, object[] args)
+	internal static object Invoke(int token, object instance, object[] args)
 	{
 		switch (token)
 		{
