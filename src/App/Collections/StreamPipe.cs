@@ -4,7 +4,7 @@ namespace App.Collections;
 
 internal static class StreamPipe
 {
-	internal static Stream pr(Stream stream)
+	internal static Stream Buffer(Stream stream)
 	{
 		return new BufferedStream(stream);
 	}

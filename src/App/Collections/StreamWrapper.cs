@@ -9,8 +9,8 @@ internal sealed class StreamWrapper
 	{
 		if (stream == null)
 		{
-			throw new InvalidOperationException(StringDecoder.FHèýÍæ("", 57752));
+			throw new InvalidOperationException(StringDecoder.Decode("", 57752));
 		}
-		return StreamPipe.pr(stream);
+		return StreamPipe.Buffer(stream);
 	}
 }

@@ -1,9 +1,9 @@
-// Stand-in: the program's hidden strings are not decoded here; FHèýÍæ hands back the string that it is given.
+// Stand-in: the program's hidden strings are not decoded here; Decode hands back the string that it is given.
 namespace App.Collections;
 
 internal static class StringDecoder
 {
-	internal static string FHèýÍæ(string text, int key)
+	internal static string Decode(string text, int key)
 	{
 		return text;
 	}
