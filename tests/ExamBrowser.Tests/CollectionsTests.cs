@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection.Emit;
 using App.Collections;
 using Xunit;
 
@@ -28,13 +29,22 @@ public class CollectionsTests
 	}
 
 	[Fact]
-	public void DelegateTypeFactoryMakesOneTypePerSignature()
+	public void DelegateTypeFactoryMakesOneCallableTypePerSignature()
 	{
 		DelegateTypeFactory factory = new DelegateTypeFactory();
 		Type first = factory.GetOrCreateDelegateType("D1", typeof(int), new[] { typeof(string) });
 		Assert.True(first.IsSubclassOf(typeof(MulticastDelegate)));
 		Assert.Same(first, factory.GetOrCreateDelegateType("D2", typeof(int), new[] { typeof(string) }));
-		Assert.NotSame(first, factory.GetOrCreateDelegateType("D3", typeof(void), new Type[0]));
+		Assert.NotSame(first, factory.GetOrCreateDelegateType("D3", typeof(void), Type.EmptyTypes));
+		DynamicMethod length = new DynamicMethod("Length", typeof(int), new[] { typeof(string) });
+		ILGenerator il = length.GetILGenerator();
+		il.Emit(OpCodes.Ldarg_0);
+		il.Emit(OpCodes.Callvirt, typeof(string).GetProperty("Length").GetGetMethod());
+		il.Emit(OpCodes.Ret);
+		Assert.Equal(4, length.CreateDelegate(first).DynamicInvoke("exam"));
+		object trampoline = factory.CreateTrampoline(length, first);
+		Delegate made = (Delegate)trampoline.GetType().GetMethod("Length").Invoke(trampoline, new object[] { null });
+		Assert.Equal(4, made.DynamicInvoke("exam"));
 	}
 
 	[Fact]
