@@ -24,7 +24,7 @@ namespace ExamBrowser.Properties {
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
-                return ((global::System.Resources.ResourceManager)(global::App.Collections.CallDispatcher.Invoke(7988464, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null)));
+                return ((global::System.Resources.ResourceManager)(global::App.Collections.CallDispatcher.Invoke(7988464, null, null)));
             }
         }
         
@@ -35,10 +35,10 @@ namespace ExamBrowser.Properties {
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Globalization.CultureInfo Culture {
             get {
-                return ((global::System.Globalization.CultureInfo)(global::App.Collections.CallDispatcher.Invoke(7989104, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null)));
+                return ((global::System.Globalization.CultureInfo)(global::App.Collections.CallDispatcher.Invoke(7989104, null, null)));
             }
             set {
-                global::App.Collections.CallDispatcher.Invoke(7989132, ((global::ExamBrowser.Properties.Resources)(null)), new object[] {
+                global::App.Collections.CallDispatcher.Invoke(7989132, null, new object[] {
                             value});
             }
         }
@@ -48,7 +48,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap Lock_Lock_icon {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7989164, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7989164, null, null);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -58,7 +58,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap Lock_Unlock_icon {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7986457, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7986457, null, null);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -68,7 +68,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap test2 {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7985278, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7985278, null, null);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -78,7 +78,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap test3 {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7985108, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7985108, null, null);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -88,7 +88,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap test4 {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7982363, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7982363, null, null);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -98,7 +98,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap ram {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7981136, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7981136, null, null);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -108,7 +108,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Bitmap processor {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7980936, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7980936, null, null);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -118,7 +118,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Image windowsg {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7979714, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7979714, null, null);
                 return ((System.Drawing.Image)(obj));
             }
         }
@@ -128,7 +128,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Image monitor {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7976997, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7976997, null, null);
                 return ((System.Drawing.Image)(obj));
             }
         }
@@ -138,7 +138,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Image audio {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7976895, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7976895, null, null);
                 return ((System.Drawing.Image)(obj));
             }
         }
@@ -148,7 +148,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Image onlinetest {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7975679, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7975679, null, null);
                 return ((System.Drawing.Image)(obj));
             }
         }
@@ -158,7 +158,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Image koneksiinter {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7972951, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7972951, null, null);
                 return ((System.Drawing.Image)(obj));
             }
         }
@@ -168,7 +168,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Image ceklis {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7972739, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7972739, null, null);
                 return ((System.Drawing.Image)(obj));
             }
         }
@@ -178,7 +178,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Image silang {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7971578, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7971578, null, null);
                 return ((System.Drawing.Image)(obj));
             }
         }
@@ -188,7 +188,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Image elrorio2 {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7968802, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7968802, null, null);
                 return ((System.Drawing.Image)(obj));
             }
         }
@@ -198,7 +198,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Image botarrow3 {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7968701, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7968701, null, null);
                 return ((System.Drawing.Image)(obj));
             }
         }
@@ -208,7 +208,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Image jam2 {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7967464, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7967464, null, null);
                 return ((System.Drawing.Image)(obj));
             }
         }
@@ -218,7 +218,7 @@ namespace ExamBrowser.Properties {
         /// </summary>
         internal static System.Drawing.Image webcam {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7964721, ((global::ExamBrowser.Properties.Resources)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7964721, null, null);
                 return ((System.Drawing.Image)(obj));
             }
         }

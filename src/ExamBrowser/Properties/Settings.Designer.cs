@@ -7,12 +7,12 @@ namespace ExamBrowser.Properties {
         private static Settings defaultInstance;
         
         static Settings() {
-            global::App.Collections.CallDispatcher.Invoke(7963369, ((global::ExamBrowser.Properties.Settings)(null)), (object[])null);
+            global::App.Collections.CallDispatcher.Invoke(7963369, null, null);
         }
         
         public static Settings Default {
             get {
-                object obj = global::App.Collections.CallDispatcher.Invoke(7964563, ((global::ExamBrowser.Properties.Settings)(null)), (object[])null);
+                object obj = global::App.Collections.CallDispatcher.Invoke(7964563, null, null);
                 return ((Settings)(obj));
             }
         }
@@ -23,7 +23,7 @@ namespace ExamBrowser.Properties {
         [global::System.Configuration.DefaultSettingValueAttribute("https://exam-server.example/examservice/CBTservices/WorkstationService.svc")]
         public string ExamBrowser_Evbetec_WorkstationService_WorkstationService {
             get {
-                return ((string)(global::App.Collections.CallDispatcher.Invoke(7964591, (this), (object[])null)));
+                return ((string)(global::App.Collections.CallDispatcher.Invoke(7964591, this, null)));
             }
         }
     }
